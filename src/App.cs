@@ -3,6 +3,7 @@ using System.Windows;
 using TPSettingsNS;
 using DalsaTor.Domain;
 using Torritix.Framework.Library.Utility;
+using Localization = Torritix.Framework.Library.Utility.Localization;
 
 namespace DalsaTor
 {

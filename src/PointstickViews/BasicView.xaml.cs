@@ -3,8 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using DalsaTor.Domain;
 using DalsaTor.ViewModels;
-using Dell.Framework.Library.Domain;
-using Dell.Framework.Library.Utility.TransitionPresenter;
+using Torritix.Framework.Library.Domain;
+using Torritix.Framework.Library.Utility.TransitionPresenter;
 
 namespace DalsaTor.PointstickViews
 {

@@ -3,6 +3,7 @@ namespace DalsaTor.ViewModels
     using Torritix.Framework.Library.Commands;
     using Torritix.Framework.Library.Domain;
     using Torritix.Framework.Library.Utility;
+    using Localization = Torritix.Framework.Library.Utility.Localization;
     using Torritix.Framework.Library.ViewModels;
     using DalsaTor;
     using DalsaTor.Devices;

@@ -1,0 +1,10 @@
+namespace DalsaTor.Animations
+{
+    public partial class DoubleClickSpeed : Animation
+    {
+        public DoubleClickSpeed()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace DalsaTor.TouchpadViews
+{
+    public partial class PTPView : UserControl
+    {
+        public PTPView()
+        {
+            InitializeComponent();
+        }
+    }
+}

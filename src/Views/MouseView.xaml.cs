@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace DalsaTor.Views
+{
+    public partial class MouseView : UserControl
+    {
+        public MouseView()
+        {
+            InitializeComponent();
+        }
+    }
+}
