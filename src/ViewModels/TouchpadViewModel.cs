@@ -2120,9 +2120,7 @@ namespace DalsaTor.ViewModels
             IsFlickOn = TPSettingsNS.TPSettings.GestureSettings.b3FingerVerFlickEnabled;
             IsFlick3UpOn = TPSettingsNS.TPSettings.GestureSettings.b3FingerFlickUpEnabled;
             IsFlick3DownOn = TPSettingsNS.TPSettings.GestureSettings.b3FingerFlickDownEnabled;
-            // The left/right switch is loaded from the vertical flick flag here. Cancel loads it
-            // from the horizontal flag.
-            IsFlick3LeftRightOn = TPSettingsNS.TPSettings.GestureSettings.b3FingerVerFlickEnabled;
+            IsFlick3LeftRightOn = TPSettingsNS.TPSettings.GestureSettings.b3FingerHorFlickEnabled;
             IsQuickLaunchOn = TPSettingsNS.TPSettings.GestureSettings.b3FingerPressEnabled;
 
             // Stored gesture codes 1, 2 and 3 mean tap, press and click. Any other value leaves
@@ -2510,14 +2508,14 @@ namespace DalsaTor.ViewModels
         /// </summary>
         private void SetRegWatchPTPTouchpadEnabled()
         {
-            String sRegKey = @"SOFTWARE\Alps\Apoint";
+            String sRegKey = @"SOFTWARE\Veltafen\Apoint";
 
             try
             {
                 WindowsIdentity currentUser = WindowsIdentity.GetCurrent();
                 // The key is checked under the current user, while the watch is on HKEY_USERS
                 // under the same SID.
-                if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Alps\Apoint") == null)
+                if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey(sRegKey) == null)
                 {
                     return;
                 }
@@ -3439,10 +3437,7 @@ namespace DalsaTor.ViewModels
                                     LaunchActionSelections.Add(new LaunchActionItem { Text = strRunText, ActionType = LaunchActionType.Run, Value = 1 });
                                 }
 
-                                // Index 6 is the program entry only when the base count is 6. On
-                                // Windows 10 the base count is 7, so index 6 is the fixed Run
-                                // entry. Cancel picks 7 or 6 by OS for this reason.
-                                SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[6];
+                                SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[LaunchActionSelections.Count - 1];
                                 break;
 
                             default:
@@ -3673,7 +3668,7 @@ namespace DalsaTor.ViewModels
                                     LaunchActionSelections4F.Add(new LaunchActionItem { Text = strRunText, ActionType = LaunchActionType.Run, Value = 1 });
                                 }
 
-                                Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[6];
+                                Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[LaunchActionSelections4F.Count - 1];
                                 break;
 
                             default:
