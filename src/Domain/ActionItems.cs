@@ -1,6 +1,3 @@
-using System.Globalization;
-using System.Windows;
-
 namespace DalsaTor.Domain
 {
     /// <summary>
@@ -28,22 +25,5 @@ namespace DalsaTor.Domain
     {
         public string Text { get; set; }
         public ScrollZoneSizeType Type { get; set; }
-    }
-
-    /// <summary>
-    /// The page to slide in, and whether it comes from the left.
-    /// </summary>
-    public class TransitionEventArgs
-    {
-        public bool LeftToRight { get; set; }
-        public FrameworkElement View { get; set; }
-    }
-
-    public static class LocalizationUtility
-    {
-        public static CultureInfo GetUICulture()
-        {
-            return CultureInfo.CurrentUICulture;
-        }
     }
 }
