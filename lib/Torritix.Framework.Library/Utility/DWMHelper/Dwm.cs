@@ -41,6 +41,11 @@ namespace Torritix.Framework.Library.Utility.DWMHelper
         [DllImport("dwmapi.dll")]
         private static extern int DwmExtendFrameIntoClientArea(IntPtr hwnd, ref DwmMargins margins);
 
+        private static HwndSource SourceOf(Window window)
+        {
+            return HwndSource.FromHwnd(new WindowInteropHelper(window).Handle);
+        }
+
         public static class Composition
         {
             public static bool Enabled
@@ -75,7 +80,7 @@ namespace Torritix.Framework.Library.Utility.DWMHelper
             {
                 set
                 {
-                    HwndSource source = HwndSource.FromHwnd(new WindowInteropHelper(_window).Handle);
+                    HwndSource source = SourceOf(_window);
                     source.CompositionTarget.BackgroundColor = Colors.Transparent;
                     DwmExtendFrameIntoClientArea(source.Handle, ref value);
                 }
@@ -115,7 +120,7 @@ namespace Torritix.Framework.Library.Utility.DWMHelper
             /// </summary>
             public void AddHandlers()
             {
-                HwndSource.FromHwnd(new WindowInteropHelper(_window).Handle).AddHook(WndProc);
+                SourceOf(_window).AddHook(WndProc);
             }
 
             private IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)

@@ -3,22 +3,17 @@ using System.Windows;
 namespace Torritix.Framework.Library.Utility.TransitionPresenter
 {
     /// <summary>
-    /// Hands a page to its presenter already measured and arranged at the presenter's size, so
-    /// that the first frame of a transition shows it laid out.
+    /// Hands a page to its presenter. The view models create each page once and keep it, so the
+    /// cached visual is the page itself, laid out by the presenter once it is shown.
     /// </summary>
     public class VisualTreePerfHelper
     {
-        private readonly FrameworkElement _presenter;
-
         public VisualTreePerfHelper(FrameworkElement presenter)
         {
-            _presenter = presenter;
         }
 
         public object CacheVisual(FrameworkElement view)
         {
-            view.Measure(_presenter.RenderSize);
-            view.Arrange(new Rect(_presenter.RenderSize));
             return view;
         }
     }
