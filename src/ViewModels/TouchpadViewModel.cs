@@ -3858,6 +3858,7 @@ namespace DalsaTor.ViewModels
             }
 
             m_CurrentPageView = WindowTabEnum.ScrollZoomView;
+            IsGlidePointTabHighlightOn_NULL = null;
 
             // Reset settings
             System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
