@@ -26,10 +26,13 @@ namespace DalsaTor.PointstickViews
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            // The cast throws if DataContext is set to another type, and setting it to null leaves
-            // a null model that the next line dereferences.
+            // The cast throws if DataContext is set to another type. The previous model is
+            // detached first, and a null DataContext leaves nothing subscribed.
+            if (_basicViewModel != null)
+                _basicViewModel.TransitionSubScreen -= OnTransitionSubScreen;
             _basicViewModel = (PointstickViewModel) DataContext;
-            // Each DataContext change subscribes again without detaching from the previous model.
+            if (_basicViewModel == null)
+                return;
             _basicViewModel.TransitionSubScreen += OnTransitionSubScreen;
             _transition.Content = _pageLoader.CacheVisual(_basicViewModel.CurrentView);
         }

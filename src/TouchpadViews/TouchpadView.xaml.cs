@@ -23,7 +23,11 @@ namespace DalsaTor.TouchpadViews
             _pageLoader = new VisualTreePerfHelper(_transition);
             DataContextChanged += (sender, e) =>
             {
+                if (e.OldValue is TouchpadViewModel oldViewModel)
+                    oldViewModel.TransitionSubScreen -= OnTransitionSubScreen;
                 var viewModel = (TouchpadViewModel)DataContext;
+                if (viewModel == null)
+                    return;
                 viewModel.TransitionSubScreen += OnTransitionSubScreen;
                 _transition.Content = _pageLoader.CacheVisual(viewModel.CurrentView);
             };

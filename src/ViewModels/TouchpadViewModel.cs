@@ -2512,10 +2512,11 @@ namespace DalsaTor.ViewModels
 
             try
             {
-                WindowsIdentity currentUser = WindowsIdentity.GetCurrent();
+                using WindowsIdentity currentUser = WindowsIdentity.GetCurrent();
                 // The key is checked under the current user, while the watch is on HKEY_USERS
                 // under the same SID.
-                if (Microsoft.Win32.Registry.CurrentUser.OpenSubKey(sRegKey) == null)
+                using Microsoft.Win32.RegistryKey ptpKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(sRegKey);
+                if (ptpKey == null)
                 {
                     return;
                 }
@@ -2526,7 +2527,10 @@ namespace DalsaTor.ViewModels
                 WqlEventQuery query = new WqlEventQuery(
                                                 string.Format("SELECT * FROM RegistryValueChangeEvent WHERE Hive='HKEY_USERS' AND ((KeyPath='{0}\\\\{1}'AND(ValueName = 'PTPSwitchStatus' )))", currentUser.User.Value, sRegKey.Replace("\\", "\\\\")));                
 
-                // Held in a field so it can be stopped when saving, cancelling and finalizing.
+                // Held in a field so it can be stopped when saving, cancelling and finalizing. The
+                // watcher it replaces is disposed.
+                if (this.registryWatcherPTPTouchpadEnabled != null)
+                    this.registryWatcherPTPTouchpadEnabled.Dispose();
                 this.registryWatcherPTPTouchpadEnabled = new ManagementEventWatcher(query);
                 // The handler runs on a WMI thread.
                 this.registryWatcherPTPTouchpadEnabled.EventArrived += new EventArrivedEventHandler(RegistryWatchPTPTouchpadEnabledHandleEvent);
@@ -2542,7 +2546,7 @@ namespace DalsaTor.ViewModels
         }
                 
         /// <summary>
-        /// Only stops the watcher. The same object is replaced on the next start.
+        /// Only stops the watcher. The next start disposes it and creates a new one.
         /// </summary>
         private void ClearRegWatchPTPTouchpadEnabled()
         {

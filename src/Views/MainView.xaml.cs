@@ -45,7 +45,8 @@ namespace DalsaTor.Views
         /// <summary>
         /// Maximizing is undone. Instead the window moves to the top edge and to the left edge of
         /// the screen whose horizontal range holds its left edge. For example, with screens 0-1920
-        /// and 1920-3840 and Left 2500, Left becomes 1920.
+        /// and 1920-3840 and Left 2500, Left becomes 1920. Screen bounds are in pixels, so they
+        /// are compared and set through the window's DPI scale (at 150 percent Left becomes 1280).
         /// </summary>
         void MainView_StateChanged(object sender, EventArgs e)
         {
@@ -53,12 +54,13 @@ namespace DalsaTor.Views
             {
                 WindowState = WindowState.Normal;
                 Top = 0.0;
+                double scale = System.Windows.Media.VisualTreeHelper.GetDpi(this).DpiScaleX;
                 // When no screen holds Left, Left is left as it is.
                 foreach (var s in System.Windows.Forms.Screen.AllScreens)
                 {
-                    if ((Left >= s.Bounds.Left) && (Left < s.Bounds.Right))
+                    if ((Left * scale >= s.Bounds.Left) && (Left * scale < s.Bounds.Right))
                     {
-                        Left = s.Bounds.Left;
+                        Left = s.Bounds.Left / scale;
                         break;
                     }
                 }
@@ -186,7 +188,15 @@ namespace DalsaTor.Views
                 proc.Arguments = " About";
 
 
-                Process.Start(proc);
+                try
+                {
+                    Process.Start(proc);
+                }
+                catch (System.ComponentModel.Win32Exception err)
+                {
+                    // The program is missing or cannot start: the reason is shown instead.
+                    MessageBox.Show(err.Message);
+                }
             }
         }
 
