@@ -2109,7 +2109,7 @@ namespace DalsaTor.ViewModels
             else
             {
                 // Without advanced scroll, the stored value is shown on the slider unchanged.
-                PanScrollSpeed = (double)TPSettingsNS.TPSettings.GestureSettings.nPanScrollSetting;
+                PanScrollSpeed = TPSettingsNS.TPSettings.GestureSettings.nPanScrollSetting;
             }
 
             IsPinchZoomOn = TPSettingsNS.TPSettings.GestureSettings.bPinchZoomEnabled;
@@ -2780,7 +2780,7 @@ namespace DalsaTor.ViewModels
                 // change and calls this handler again. Each such edit first raises the counter by
                 // one, so the echoed call only lowers the counter and returns instead of opening
                 // the picker a second time.
-                if (m_nLeftButtonChangedRefCount > (uint)0)
+                if (m_nLeftButtonChangedRefCount > 0)
                 {
                     m_nLeftButtonChangedRefCount--;
                     return;
@@ -2946,7 +2946,7 @@ namespace DalsaTor.ViewModels
             }
             else if (SelectedRightButtonItem.ActionType == ClickActionType.Run && SelectedRightButtonItem.Value == 0)
             {
-                if (m_nRightButtonChangedRefCount > (uint)0)
+                if (m_nRightButtonChangedRefCount > 0)
                 {
                     m_nRightButtonChangedRefCount--;
                     return;
@@ -3083,7 +3083,7 @@ namespace DalsaTor.ViewModels
             }
             else if (SelectedMiddleButtonItem.ActionType == ClickActionType.Run && SelectedMiddleButtonItem.Value == 0)
             {
-                if (m_nMiddleButtonChangedRefCount > (uint)0)
+                if (m_nMiddleButtonChangedRefCount > 0)
                 {
                     m_nMiddleButtonChangedRefCount--;
                     return;
@@ -3334,7 +3334,7 @@ namespace DalsaTor.ViewModels
             {
                 // This counter is shared with the four-finger handler. Edits to either launch list
                 // add to the same count.
-                if (m_nMultiFingerGestureQuickLaunchChangedRefCount > (uint)0)
+                if (m_nMultiFingerGestureQuickLaunchChangedRefCount > 0)
                 {
                     m_nMultiFingerGestureQuickLaunchChangedRefCount--;
                     return;
@@ -3567,7 +3567,7 @@ namespace DalsaTor.ViewModels
             }
             else if (Selected4FingerGestureQuickLaunchItem.ActionType == LaunchActionType.Run && Selected4FingerGestureQuickLaunchItem.Value == 0)
             {
-                if (m_nMultiFingerGestureQuickLaunchChangedRefCount > (uint)0)
+                if (m_nMultiFingerGestureQuickLaunchChangedRefCount > 0)
                 {
                     m_nMultiFingerGestureQuickLaunchChangedRefCount--;
                     return;
@@ -4960,7 +4960,7 @@ namespace DalsaTor.ViewModels
                     }
 
                     // Converted back to slider units, so a later Save compares like with like.
-                    PanScrollSpeed = (double)nTempValue;
+                    PanScrollSpeed = nTempValue;
                     IsInertialScrollingGesturesOn = TPSettingsNS.TPSettings.GestureSettings.bInertialPanScrollEnabled;
                     IsPinchZoomOn = TPSettingsNS.TPSettings.GestureSettings.bPinchZoomEnabled;
                     IsPivotRotationOn = TPSettingsNS.TPSettings.GestureSettings.bTwistRotateEnabled;
@@ -5316,7 +5316,7 @@ namespace DalsaTor.ViewModels
                         }
 
                         // In slider units, as mapped above, not the stored value.
-                        PanScrollSpeed = (double)nTempValue;
+                        PanScrollSpeed = nTempValue;
                         IsInertialScrollingGesturesOn = TPSettingsNS.TPSettings.GestureSettingsDefaults.bInertialPanScrollEnabled;
                         IsPinchZoomOn = TPSettingsNS.TPSettings.GestureSettingsDefaults.bPinchZoomEnabled;
                         IsPivotRotationOn = TPSettingsNS.TPSettings.GestureSettingsDefaults.bTwistRotateEnabled;

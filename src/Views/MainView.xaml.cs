@@ -153,7 +153,7 @@ namespace DalsaTor.Views
         private void ButtonVersion_Click(object sender, RoutedEventArgs e)
         {   
             string appHome;
-            string default_path = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\TorritixTPad"; ;
+            string default_path = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\TorritixTPad";
             RegistryKey rkVeltafen;
 
             appHome = "";
