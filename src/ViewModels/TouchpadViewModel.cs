@@ -2192,23 +2192,23 @@ namespace DalsaTor.ViewModels
             // Any unknown code falls back to DoNothing at index 5.
             switch (TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nLeftButtonAssignment)
             {
-                case 5:
+                case (int)ClickActionType.Click:
                     SelectedLeftButtonItem = ClickActionLeftSelections[0];
                     break;
 
-                case 4:
+                case (int)ClickActionType.ShortcutMenu:
                     SelectedLeftButtonItem = ClickActionLeftSelections[1];
                     break;
 
-                case 14:
+                case (int)ClickActionType.MiddleButtonClick:
                     SelectedLeftButtonItem = ClickActionLeftSelections[2];
                     break;
 
-                case 9:
+                case (int)ClickActionType.DoubleClick:
                     SelectedLeftButtonItem = ClickActionLeftSelections[3];
                     break;
 
-                case 27:
+                case (int)ClickActionType.Run:
                     // Kept so that Save can tell when the path is unchanged.
                     this.m_strLeftButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strLeftButtonExePath;
 
@@ -2221,7 +2221,7 @@ namespace DalsaTor.ViewModels
                     break;
 
                 // DoNothing.
-                case 0:
+                case (int)ClickActionType.DoNothing:
                 default:
                     SelectedLeftButtonItem = ClickActionLeftSelections[5];
                     break;
@@ -2229,23 +2229,23 @@ namespace DalsaTor.ViewModels
 
             switch (TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nRightButtonAssignment)
             {
-                case 5:
+                case (int)ClickActionType.Click:
                     SelectedRightButtonItem = ClickActionRightSelections[0];
                     break;
 
-                case 4:
+                case (int)ClickActionType.ShortcutMenu:
                     SelectedRightButtonItem = ClickActionRightSelections[1];
                     break;
 
-                case 14:
+                case (int)ClickActionType.MiddleButtonClick:
                     SelectedRightButtonItem = ClickActionRightSelections[2];
                     break;
 
-                case 9:
+                case (int)ClickActionType.DoubleClick:
                     SelectedRightButtonItem = ClickActionRightSelections[3];
                     break;
 
-                case 27:
+                case (int)ClickActionType.Run:
                     this.m_strRightButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strRightButtonExePath;
 
                     String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strRightButtonExePath);
@@ -2255,7 +2255,7 @@ namespace DalsaTor.ViewModels
                     SelectedRightButtonItem = ClickActionRightSelections[6];
                     break;
 
-                case 0:
+                case (int)ClickActionType.DoNothing:
                 default:
                     SelectedRightButtonItem = ClickActionRightSelections[5];
                     break;
@@ -2263,23 +2263,23 @@ namespace DalsaTor.ViewModels
 
             switch (TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nMiddleButtonAssignment)
             {
-                case 5:
+                case (int)ClickActionType.Click:
                     SelectedMiddleButtonItem = ClickActionMiddleSelections[0];
                     break;
 
-                case 4:
+                case (int)ClickActionType.ShortcutMenu:
                     SelectedMiddleButtonItem = ClickActionMiddleSelections[1];
                     break;
 
-                case 14:
+                case (int)ClickActionType.MiddleButtonClick:
                     SelectedMiddleButtonItem = ClickActionMiddleSelections[2];
                     break;
 
-                case 9:
+                case (int)ClickActionType.DoubleClick:
                     SelectedMiddleButtonItem = ClickActionMiddleSelections[3];
                     break;
 
-                case 27:
+                case (int)ClickActionType.Run:
                     this.m_strMiddleButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strMiddleButtonExePath;
 
                     String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strMiddleButtonExePath);
@@ -2289,7 +2289,7 @@ namespace DalsaTor.ViewModels
                     SelectedMiddleButtonItem = ClickActionMiddleSelections[6];
                     break;
 
-                case 0:
+                case (int)ClickActionType.DoNothing:
                 default:
                     SelectedMiddleButtonItem = ClickActionMiddleSelections[5];
                     break;
@@ -2321,27 +2321,27 @@ namespace DalsaTor.ViewModels
 
             switch (TPSettingsNS.TPSettings.GestureSettings.n3FingerPressAssignment)
             {
-                case 8:
+                case (int)LaunchActionType.BlankScreen:
                     SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[1];
                     break;
 
-                case 9:
+                case (int)LaunchActionType.LockComputer:
                     SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[2];
                     break;
 
-                case 11:
+                case (int)LaunchActionType.DefaultWeb:
                     SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[3];
                     break;
 
-                case 10:
+                case (int)LaunchActionType.DefaultMail:
                     SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[4];
                     break;
 
-                case 13:
+                case (int)LaunchActionType.Cortana:
                     SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[5];
                     break;
 
-                case 6:
+                case (int)LaunchActionType.Run:
                     this.m_str3FingerPressPath = TPSettingsNS.TPSettings.GestureSettings.str3FingerPressExePathString;
 
                     String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.GestureSettings.str3FingerPressExePathString);
@@ -2380,27 +2380,27 @@ namespace DalsaTor.ViewModels
             // Same mapping as the three-finger list, except that code 14 selects index 5.
             switch (TPSettingsNS.TPSettings.GestureSettings.n4FingerPressAssignment)
             {
-                case 8:
+                case (int)LaunchActionType.BlankScreen:
                     Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[1];
                     break;
 
-                case 9:
+                case (int)LaunchActionType.LockComputer:
                     Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[2];
                     break;
 
-                case 11:
+                case (int)LaunchActionType.DefaultWeb:
                     Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[3];
                     break;
 
-                case 10:
+                case (int)LaunchActionType.DefaultMail:
                     Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[4];
                     break;
 
-                case 14:
+                case (int)LaunchActionType.ActionCenter:
                     Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[5];
                     break;
 
-                case 6:
+                case (int)LaunchActionType.Run:
                     this.m_str4FingerPressPath = TPSettingsNS.TPSettings.GestureSettings.str4FingerPressExePathString;
 
                     String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.GestureSettings.str4FingerPressExePathString);
@@ -2425,16 +2425,16 @@ namespace DalsaTor.ViewModels
             // (int)Type back as the width, so each ScrollZoneSizeType value must equal its width.
             switch (TPSettingsNS.TPSettings.ScrollSettings.nScrollZoneWidth.Horizontal)
             {
-                case 50:
+                case (int)ScrollZoneSizeType.Narrow:
                     SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[0];
                     break;
 
-                case 75:
+                case (int)ScrollZoneSizeType.Normal:
                     SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[1];
                     break;
                     
                 // Wide, or any unknown width.
-                case 100:
+                case (int)ScrollZoneSizeType.Wide:
                 default:
                     SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[2];
                     break;
@@ -2871,23 +2871,23 @@ namespace DalsaTor.ViewModels
                         // kept the same in all of them.
                         switch (TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nLeftButtonAssignment)
                         {
-                            case 5:
+                            case (int)ClickActionType.Click:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[0];
                                 break;
 
-                            case 4:
+                            case (int)ClickActionType.ShortcutMenu:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[1];
                                 break;
 
-                            case 14:
+                            case (int)ClickActionType.MiddleButtonClick:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[2];
                                 break;
 
-                            case 9:
+                            case (int)ClickActionType.DoubleClick:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[3];
                                 break;
 
-                            case 27:
+                            case (int)ClickActionType.Run:
                                 this.m_strLeftButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strLeftButtonExePath;
 
                                 String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strLeftButtonExePath);
@@ -2911,7 +2911,7 @@ namespace DalsaTor.ViewModels
                                 SelectedLeftButtonItem = ClickActionLeftSelections[6];
                                 break;
 
-                            case 0:
+                            case (int)ClickActionType.DoNothing:
                             default:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[5];
                                 break;
@@ -3014,23 +3014,23 @@ namespace DalsaTor.ViewModels
 
                         switch (TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nRightButtonAssignment)
                         {
-                            case 5:
+                            case (int)ClickActionType.Click:
                                 SelectedRightButtonItem = ClickActionRightSelections[0];
                                 break;
 
-                            case 4:
+                            case (int)ClickActionType.ShortcutMenu:
                                 SelectedRightButtonItem = ClickActionRightSelections[1];
                                 break;
 
-                            case 14:
+                            case (int)ClickActionType.MiddleButtonClick:
                                 SelectedRightButtonItem = ClickActionRightSelections[2];
                                 break;
 
-                            case 9:
+                            case (int)ClickActionType.DoubleClick:
                                 SelectedRightButtonItem = ClickActionRightSelections[3];
                                 break;
 
-                            case 27:
+                            case (int)ClickActionType.Run:
                                 this.m_strRightButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strRightButtonExePath;
 
                                 String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strRightButtonExePath);
@@ -3050,7 +3050,7 @@ namespace DalsaTor.ViewModels
                                 SelectedRightButtonItem = ClickActionRightSelections[6];
                                 break;
 
-                            case 0:
+                            case (int)ClickActionType.DoNothing:
                             default:
                                 SelectedRightButtonItem = ClickActionRightSelections[5];
                                 break;
@@ -3151,23 +3151,23 @@ namespace DalsaTor.ViewModels
 
                         switch (TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nMiddleButtonAssignment)
                         {
-                            case 5:
+                            case (int)ClickActionType.Click:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[0];
                                 break;
 
-                            case 4:
+                            case (int)ClickActionType.ShortcutMenu:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[1];
                                 break;
 
-                            case 14:
+                            case (int)ClickActionType.MiddleButtonClick:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[2];
                                 break;
 
-                            case 9:
+                            case (int)ClickActionType.DoubleClick:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[3];
                                 break;
 
-                            case 27:
+                            case (int)ClickActionType.Run:
                                 this.m_strMiddleButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strMiddleButtonExePath;
 
                                 String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strMiddleButtonExePath);
@@ -3187,7 +3187,7 @@ namespace DalsaTor.ViewModels
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[6];
                                 break;
 
-                            case 0:
+                            case (int)ClickActionType.DoNothing:
                             default:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[5];
                                 break;
@@ -3404,27 +3404,27 @@ namespace DalsaTor.ViewModels
 
                         switch (TPSettingsNS.TPSettings.GestureSettings.n3FingerPressAssignment)
                         {
-                            case 8:
+                            case (int)LaunchActionType.BlankScreen:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[1];
                                 break;
 
-                            case 9:
+                            case (int)LaunchActionType.LockComputer:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[2];
                                 break;
 
-                            case 11:
+                            case (int)LaunchActionType.DefaultWeb:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[3];
                                 break;
 
-                            case 10:
+                            case (int)LaunchActionType.DefaultMail:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[4];
                                 break;
 
-                            case 13:
+                            case (int)LaunchActionType.Cortana:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[5];
                                 break;
 
-                            case 6:
+                            case (int)LaunchActionType.Run:
                                 // Restoring a stored program path also restores its display entry.
                                 this.m_str3FingerPressPath = TPSettingsNS.TPSettings.GestureSettings.str3FingerPressExePathString;
 
@@ -3636,27 +3636,27 @@ namespace DalsaTor.ViewModels
 
                         switch (TPSettingsNS.TPSettings.GestureSettings.n4FingerPressAssignment)
                         {
-                            case 8:
+                            case (int)LaunchActionType.BlankScreen:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[1];
                                 break;
 
-                            case 9:
+                            case (int)LaunchActionType.LockComputer:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[2];
                                 break;
 
-                            case 11:
+                            case (int)LaunchActionType.DefaultWeb:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[3];
                                 break;
 
-                            case 10:
+                            case (int)LaunchActionType.DefaultMail:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[4];
                                 break;
 
-                            case 14:
+                            case (int)LaunchActionType.ActionCenter:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[5];
                                 break;
 
-                            case 6:
+                            case (int)LaunchActionType.Run:
                                 this.m_str4FingerPressPath = TPSettingsNS.TPSettings.GestureSettings.str4FingerPressExePathString;
 
                                 String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.GestureSettings.str4FingerPressExePathString);
@@ -3977,12 +3977,12 @@ namespace DalsaTor.ViewModels
                     // path differs.
                     if ((actionType != TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nLeftButtonAssignment) ||
 
-                        ((actionType == 27) &&
+                        ((actionType == (int)ClickActionType.Run) &&
                         (m_strLeftButtonPath != TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strLeftButtonExePath)))
                     {
                         TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nLeftButtonAssignment = actionType;
 
-                        if (actionType == 27)
+                        if (actionType == (int)ClickActionType.Run)
                         {
                             // A program path that no longer exists is not saved. The default
                             // assignment is stored and shown instead.
@@ -3999,20 +3999,20 @@ namespace DalsaTor.ViewModels
                                 // Same mapping as when loading, without the program case.
                                 switch (TPSettingsNS.TPSettings.ButtonSettingsDefaults.Touchpad.nLeftButtonAssignment)
                                 {
-                                    case 5:
+                                    case (int)ClickActionType.Click:
                                         SelectedLeftButtonItem = ClickActionLeftSelections[0];
                                         break;
 
-                                    case 4:
+                                    case (int)ClickActionType.ShortcutMenu:
                                         SelectedLeftButtonItem = ClickActionLeftSelections[1];
                                         break;
 
-                                    case 14:
+                                    case (int)ClickActionType.MiddleButtonClick:
                                         SelectedLeftButtonItem = ClickActionLeftSelections[2];
                                         // MiddleButtonClick.
                                         break;
 
-                                    case 9:
+                                    case (int)ClickActionType.DoubleClick:
                                         SelectedLeftButtonItem = ClickActionLeftSelections[3];
                                         break;
 
@@ -4037,12 +4037,12 @@ namespace DalsaTor.ViewModels
 
                     if ((actionType != TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nRightButtonAssignment) ||
 
-                        ((actionType == 27) &&
+                        ((actionType == (int)ClickActionType.Run) &&
                         (m_strRightButtonPath != TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strRightButtonExePath)))
                     {
                         TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nRightButtonAssignment = actionType;
 
-                        if (actionType == 27)
+                        if (actionType == (int)ClickActionType.Run)
                         {
                             if (File.Exists(m_strRightButtonPath))
                             {
@@ -4057,19 +4057,19 @@ namespace DalsaTor.ViewModels
                                 // Same mapping as when loading, for the right button.
                                 switch (TPSettingsNS.TPSettings.ButtonSettingsDefaults.Touchpad.nRightButtonAssignment)
                                 {
-                                    case 5:
+                                    case (int)ClickActionType.Click:
                                         SelectedRightButtonItem = ClickActionRightSelections[0];
                                         break;
 
-                                    case 4:
+                                    case (int)ClickActionType.ShortcutMenu:
                                         SelectedRightButtonItem = ClickActionRightSelections[1];
                                         break;
 
-                                    case 14:
+                                    case (int)ClickActionType.MiddleButtonClick:
                                         SelectedRightButtonItem = ClickActionRightSelections[2];
                                         break;
 
-                                    case 9:
+                                    case (int)ClickActionType.DoubleClick:
                                         SelectedRightButtonItem = ClickActionRightSelections[3];
                                         break;
 
@@ -4092,12 +4092,12 @@ namespace DalsaTor.ViewModels
 
                     if ((actionType != TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nMiddleButtonAssignment) ||
 
-                        ((actionType == 27) &&
+                        ((actionType == (int)ClickActionType.Run) &&
                         (m_strMiddleButtonPath != TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strMiddleButtonExePath)))
                     {
                         TPSettingsNS.TPSettings.ButtonSettings.Touchpad.nMiddleButtonAssignment = actionType;
 
-                        if (actionType == 27)
+                        if (actionType == (int)ClickActionType.Run)
                         {
                             if (File.Exists(m_strMiddleButtonPath))
                             {
@@ -4112,19 +4112,19 @@ namespace DalsaTor.ViewModels
                                 // Same mapping as when loading, for the middle button.
                                 switch (TPSettingsNS.TPSettings.ButtonSettingsDefaults.Touchpad.nMiddleButtonAssignment)
                                 {
-                                    case 5:
+                                    case (int)ClickActionType.Click:
                                         SelectedMiddleButtonItem = ClickActionMiddleSelections[0];
                                         break;
 
-                                    case 4:
+                                    case (int)ClickActionType.ShortcutMenu:
                                         SelectedMiddleButtonItem = ClickActionMiddleSelections[1];
                                         break;
 
-                                    case 14:
+                                    case (int)ClickActionType.MiddleButtonClick:
                                         SelectedMiddleButtonItem = ClickActionMiddleSelections[2];
                                         break;
 
-                                    case 9:
+                                    case (int)ClickActionType.DoubleClick:
                                         SelectedMiddleButtonItem = ClickActionMiddleSelections[3];
                                         break;
 
@@ -4363,14 +4363,14 @@ namespace DalsaTor.ViewModels
 
                     if ((actionType != TPSettingsNS.TPSettings.GestureSettings.n3FingerPressAssignment) ||
 
-                        ((actionType == 6) &&
+                        ((actionType == (int)LaunchActionType.Run) &&
                         (m_str3FingerPressPath != TPSettingsNS.TPSettings.GestureSettings.str3FingerPressExePathString)))
                     {
                         TPSettingsNS.TPSettings.GestureSettings.n3FingerPressAssignment = actionType;
 
                         // Code 6 means run a program. Its path is checked the same way as the
                         // button paths.
-                        if (actionType == 6)
+                        if (actionType == (int)LaunchActionType.Run)
                         {
                             if (File.Exists(m_str3FingerPressPath))
                             {
@@ -4385,23 +4385,23 @@ namespace DalsaTor.ViewModels
                                 // Same mapping as when loading.
                                 switch (TPSettingsNS.TPSettings.GestureSettingsDefaults.n3FingerPressAssignment)
                                 {
-                                    case 8:
+                                    case (int)LaunchActionType.BlankScreen:
                                         SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[1];
                                         break;
 
-                                    case 9:
+                                    case (int)LaunchActionType.LockComputer:
                                         SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[2];
                                         break;
 
-                                    case 11:
+                                    case (int)LaunchActionType.DefaultWeb:
                                         SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[3];
                                         break;
 
-                                    case 10:
+                                    case (int)LaunchActionType.DefaultMail:
                                         SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[4];
                                         break;
 
-                                    case 13:
+                                    case (int)LaunchActionType.Cortana:
                                         SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[5];
                                         break;
 
@@ -4428,12 +4428,12 @@ namespace DalsaTor.ViewModels
 
                     if ((actionType != TPSettingsNS.TPSettings.GestureSettings.n4FingerPressAssignment) ||
 
-                        ((actionType == 6) &&
+                        ((actionType == (int)LaunchActionType.Run) &&
                         (m_str4FingerPressPath != TPSettingsNS.TPSettings.GestureSettings.str4FingerPressExePathString)))
                     {
                         TPSettingsNS.TPSettings.GestureSettings.n4FingerPressAssignment = actionType;
 
-                        if (actionType == 6)
+                        if (actionType == (int)LaunchActionType.Run)
                         {
                             if (File.Exists(m_str4FingerPressPath))
                             {
@@ -4448,23 +4448,23 @@ namespace DalsaTor.ViewModels
                                 // Same mapping as when loading.
                                 switch (TPSettingsNS.TPSettings.GestureSettingsDefaults.n4FingerPressAssignment)
                                 {
-                                    case 8:
+                                    case (int)LaunchActionType.BlankScreen:
                                         Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[1];
                                         break;
 
-                                    case 9:
+                                    case (int)LaunchActionType.LockComputer:
                                         Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[2];
                                         break;
 
-                                    case 11:
+                                    case (int)LaunchActionType.DefaultWeb:
                                         Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[3];
                                         break;
 
-                                    case 10:
+                                    case (int)LaunchActionType.DefaultMail:
                                         Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[4];
                                         break;
 
-                                    case 14:
+                                    case (int)LaunchActionType.ActionCenter:
                                         Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[5];
                                         break;
 
@@ -4656,23 +4656,23 @@ namespace DalsaTor.ViewModels
 
                     switch (actionType)
                     {
-                        case 5:
+                        case (int)ClickActionType.Click:
                             SelectedLeftButtonItem = ClickActionLeftSelections[0];
                             break;
 
-                        case 4:
+                        case (int)ClickActionType.ShortcutMenu:
                             SelectedLeftButtonItem = ClickActionLeftSelections[1];
                             break;
 
-                        case 14:
+                        case (int)ClickActionType.MiddleButtonClick:
                             SelectedLeftButtonItem = ClickActionLeftSelections[2];
                             break;
 
-                        case 9:
+                        case (int)ClickActionType.DoubleClick:
                             SelectedLeftButtonItem = ClickActionLeftSelections[3];
                             break;
 
-                        case 27:
+                        case (int)ClickActionType.Run:
                             this.m_strLeftButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strLeftButtonExePath;
 
                             String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strLeftButtonExePath);
@@ -4695,7 +4695,7 @@ namespace DalsaTor.ViewModels
                             break;
 
                         // DoNothing, or any unknown code.
-                        case 0:
+                        case (int)ClickActionType.DoNothing:
                         default:
                             SelectedLeftButtonItem = ClickActionLeftSelections[5];
                             break;
@@ -4705,23 +4705,23 @@ namespace DalsaTor.ViewModels
 
                     switch (actionType)
                     {
-                        case 5:
+                        case (int)ClickActionType.Click:
                             SelectedRightButtonItem = ClickActionRightSelections[0];
                             break;
 
-                        case 4:
+                        case (int)ClickActionType.ShortcutMenu:
                             SelectedRightButtonItem = ClickActionRightSelections[1];
                             break;
 
-                        case 14:
+                        case (int)ClickActionType.MiddleButtonClick:
                             SelectedRightButtonItem = ClickActionRightSelections[2];
                             break;
 
-                        case 9:
+                        case (int)ClickActionType.DoubleClick:
                             SelectedRightButtonItem = ClickActionRightSelections[3];
                             break;
 
-                        case 27:
+                        case (int)ClickActionType.Run:
                             this.m_strRightButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strRightButtonExePath;
 
                             String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strRightButtonExePath);
@@ -4741,7 +4741,7 @@ namespace DalsaTor.ViewModels
                             SelectedRightButtonItem = ClickActionRightSelections[6];
                             break;
 
-                        case 0:
+                        case (int)ClickActionType.DoNothing:
                         default:
                             SelectedRightButtonItem = ClickActionRightSelections[5];
                             break;
@@ -4751,23 +4751,23 @@ namespace DalsaTor.ViewModels
 
                     switch (actionType)
                     {
-                        case 5:
+                        case (int)ClickActionType.Click:
                             SelectedMiddleButtonItem = ClickActionMiddleSelections[0];
                             break;
 
-                        case 4:
+                        case (int)ClickActionType.ShortcutMenu:
                             SelectedMiddleButtonItem = ClickActionMiddleSelections[1];
                             break;
 
-                        case 14:
+                        case (int)ClickActionType.MiddleButtonClick:
                             SelectedMiddleButtonItem = ClickActionMiddleSelections[2];
                             break;
 
-                        case 9:
+                        case (int)ClickActionType.DoubleClick:
                             SelectedMiddleButtonItem = ClickActionMiddleSelections[3];
                             break;
 
-                        case 27:
+                        case (int)ClickActionType.Run:
                             this.m_strMiddleButtonPath = TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strMiddleButtonExePath;
 
                             String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.ButtonSettings.Touchpad.strMiddleButtonExePath);
@@ -4787,7 +4787,7 @@ namespace DalsaTor.ViewModels
                             SelectedMiddleButtonItem = ClickActionMiddleSelections[6];
                             break;
 
-                        case 0:
+                        case (int)ClickActionType.DoNothing:
                         default:
                             SelectedMiddleButtonItem = ClickActionMiddleSelections[5];
                             break;
@@ -4808,27 +4808,27 @@ namespace DalsaTor.ViewModels
 
                     switch (actionType)
                     {
-                        case 8:
+                        case (int)LaunchActionType.BlankScreen:
                             SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[1];
                             break;
 
-                        case 9:
+                        case (int)LaunchActionType.LockComputer:
                             SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[2];
                             break;
 
-                        case 11:
+                        case (int)LaunchActionType.DefaultWeb:
                             SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[3];
                             break;
 
-                        case 10:
+                        case (int)LaunchActionType.DefaultMail:
                             SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[4];
                             break;
 
-                        case 13:
+                        case (int)LaunchActionType.Cortana:
                             SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[5];
                             break;
 
-                        case 6:
+                        case (int)LaunchActionType.Run:
                             this.m_str3FingerPressPath = TPSettingsNS.TPSettings.GestureSettings.str3FingerPressExePathString;
 
                             String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.GestureSettings.str3FingerPressExePathString);
@@ -4869,27 +4869,27 @@ namespace DalsaTor.ViewModels
 
                     switch (actionType)
                     {
-                        case 8:
+                        case (int)LaunchActionType.BlankScreen:
                             Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[1];
                             break;
 
-                        case 9:
+                        case (int)LaunchActionType.LockComputer:
                             Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[2];
                             break;
 
-                        case 11:
+                        case (int)LaunchActionType.DefaultWeb:
                             Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[3];
                             break;
 
-                        case 10:
+                        case (int)LaunchActionType.DefaultMail:
                             Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[4];
                             break;
 
-                        case 14:
+                        case (int)LaunchActionType.ActionCenter:
                             Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[5];
                             break;
 
-                        case 6:
+                        case (int)LaunchActionType.Run:
                             this.m_str4FingerPressPath = TPSettingsNS.TPSettings.GestureSettings.str4FingerPressExePathString;
 
                             String strRunText = Path.GetFileNameWithoutExtension(TPSettingsNS.TPSettings.GestureSettings.str4FingerPressExePathString);
@@ -5009,15 +5009,15 @@ namespace DalsaTor.ViewModels
 
                     switch (actionType)
                     {
-                        case 50:
+                        case (int)ScrollZoneSizeType.Narrow:
                             SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[0];
                             break;
 
-                        case 75:
+                        case (int)ScrollZoneSizeType.Normal:
                             SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[1];
                             break;
 
-                        case 100:
+                        case (int)ScrollZoneSizeType.Wide:
                             SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[2];
                             break;
 
@@ -5117,28 +5117,28 @@ namespace DalsaTor.ViewModels
                         // list.
                         switch (TPSettingsNS.TPSettings.ButtonSettingsDefaults.Touchpad.nLeftButtonAssignment)
                         {
-                            case 5:
+                            case (int)ClickActionType.Click:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[0];
                                 break;
 
-                            case 4:
+                            case (int)ClickActionType.ShortcutMenu:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[1];
                                 break;
 
-                            case 14:
+                            case (int)ClickActionType.MiddleButtonClick:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[2];
                                 break;
 
-                            case 9:
+                            case (int)ClickActionType.DoubleClick:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[3];
                                 break;
 
                             // A default of 27 leaves the selection unchanged, because the program
                             // entry was just removed.
-                            case 27:
+                            case (int)ClickActionType.Run:
                                 break;
 
-                            case 0:
+                            case (int)ClickActionType.DoNothing:
                             default:
                                 SelectedLeftButtonItem = ClickActionLeftSelections[5];
                                 break;
@@ -5151,26 +5151,26 @@ namespace DalsaTor.ViewModels
                         }
                         switch (TPSettingsNS.TPSettings.ButtonSettingsDefaults.Touchpad.nRightButtonAssignment)
                         {
-                            case 5:
+                            case (int)ClickActionType.Click:
                                 SelectedRightButtonItem = ClickActionRightSelections[0];
                                 break;
 
-                            case 4:
+                            case (int)ClickActionType.ShortcutMenu:
                                 SelectedRightButtonItem = ClickActionRightSelections[1];
                                 break;
 
-                            case 14:
+                            case (int)ClickActionType.MiddleButtonClick:
                                 SelectedRightButtonItem = ClickActionRightSelections[2];
                                 break;
 
-                            case 9:
+                            case (int)ClickActionType.DoubleClick:
                                 SelectedRightButtonItem = ClickActionRightSelections[3];
                                 break;
 
-                            case 27:
+                            case (int)ClickActionType.Run:
                                 break;
 
-                            case 0:
+                            case (int)ClickActionType.DoNothing:
                             default:
                                 SelectedRightButtonItem = ClickActionRightSelections[5];
                                 break;
@@ -5183,19 +5183,19 @@ namespace DalsaTor.ViewModels
                         }
                         switch (TPSettingsNS.TPSettings.ButtonSettingsDefaults.Touchpad.nMiddleButtonAssignment)
                         {
-                            case 5:
+                            case (int)ClickActionType.Click:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[0];
                                 break;
 
-                            case 4:
+                            case (int)ClickActionType.ShortcutMenu:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[1];
                                 break;
 
-                            case 14:
+                            case (int)ClickActionType.MiddleButtonClick:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[2];
                                 break;
 
-                            case 9:
+                            case (int)ClickActionType.DoubleClick:
                                 SelectedMiddleButtonItem = ClickActionMiddleSelections[3];
                                 break;
 
@@ -5222,23 +5222,23 @@ namespace DalsaTor.ViewModels
                         }
                         switch (TPSettingsNS.TPSettings.GestureSettingsDefaults.n3FingerPressAssignment)
                         {
-                            case 8:
+                            case (int)LaunchActionType.BlankScreen:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[1];
                                 break;
 
-                            case 9:
+                            case (int)LaunchActionType.LockComputer:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[2];
                                 break;
 
-                            case 11:
+                            case (int)LaunchActionType.DefaultWeb:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[3];
                                 break;
 
-                            case 10:
+                            case (int)LaunchActionType.DefaultMail:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[4];
                                 break;
 
-                            case 13:
+                            case (int)LaunchActionType.Cortana:
                                 SelectedMultiFingerGestureQuickLaunchItem = LaunchActionSelections[5];
                                 break;
 
@@ -5255,23 +5255,23 @@ namespace DalsaTor.ViewModels
                         }
                         switch (TPSettingsNS.TPSettings.GestureSettingsDefaults.n4FingerPressAssignment)
                         {
-                            case 8:
+                            case (int)LaunchActionType.BlankScreen:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[1];
                                 break;
 
-                            case 9:
+                            case (int)LaunchActionType.LockComputer:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[2];
                                 break;
 
-                            case 11:
+                            case (int)LaunchActionType.DefaultWeb:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[3];
                                 break;
 
-                            case 10:
+                            case (int)LaunchActionType.DefaultMail:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[4];
                                 break;
 
-                            case 14:
+                            case (int)LaunchActionType.ActionCenter:
                                 Selected4FingerGestureQuickLaunchItem = LaunchActionSelections4F[5];
                                 break;
 
@@ -5361,15 +5361,15 @@ namespace DalsaTor.ViewModels
 
                     switch (TPSettingsNS.TPSettings.ScrollSettingsDefaults.nScrollZoneWidth.Horizontal)
                     {
-                        case 50:
+                        case (int)ScrollZoneSizeType.Narrow:
                             SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[0];
                             break;
 
-                        case 75:
+                        case (int)ScrollZoneSizeType.Normal:
                             SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[1];
                             break;
 
-                        case 100:
+                        case (int)ScrollZoneSizeType.Wide:
                             SelectedScrollZoneSizeItem = ScrollZoneSizeSelections[2];
                             break;
 
